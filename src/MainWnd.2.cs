@@ -180,7 +180,7 @@ namespace RowConfigurator
     
         private void EnableSet()
         {
-            if ((lastdevStatus == RowHelper.devStatus.NONE) || (lastdevStatus == RowHelper.devStatus.ALARM))
+            if ((lastdevStatus == RowHelper.devStatus.OK) || (lastdevStatus == RowHelper.devStatus.ALARM))
             {
                 button_Set.Enabled = true;
                 btnSave.Enabled = true;
@@ -195,7 +195,7 @@ namespace RowConfigurator
 
         private void calibrationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if ((DeviceStatus != RowHelper.devStatus.NONE) && (DeviceStatus != RowHelper.devStatus.ALARM))
+            if ((DeviceStatus != RowHelper.devStatus.OK) && (DeviceStatus != RowHelper.devStatus.ALARM))
             {
                 MessageBox.Show("Please connect to the device!");
             }
@@ -421,24 +421,7 @@ namespace RowConfigurator
                  {                    // Update time on screen and web
                      rowd.Timestamp = DateTime.Now;
 
-                     if ((rowLog != null)
-                          && ((Double)rowLog.Latitude > (Double)0)
-                          && ((Double)rowLog.Longitude > (Double)0))
-                     {
-                         txtLat.Text = rowLog.Latitude.ToString();
-                         txtLong.Text = rowLog.Longitude.ToString();
-                     }
-
                      statusLabel.Text = rowd.BasicLine();
-                     RowHelper.SetDataToCtrlAndWeb(rowChart, rowWindow, rowMap, rowd, 3);
-
-                     if (logData == true)
-                     {
-                         rowLog.InsertDevData(rowd);
-
-                         outboxLock = DRAVORIO.Common.Db.Helpers.OutboxHelper.LockOutThread(outboxLock);
-                         if (outboxWritingThread.IsBusy == false) outboxWritingThread.RunWorkerAsync();
-                     }
 #if ((DEBUG) && (_SIMULATION))
                      fffOfS.setRealDistance(rowd.OutDistShadow);
                      fffOfT.setRealDistance(rowd.OutDistNormal);
@@ -615,7 +598,7 @@ namespace RowConfigurator
             rowLog = new RowDataLog();
 
             // Create the thread to ESC command waiting
-            if ((DeviceStatus != RowHelper.devStatus.NONE)
+            if ((DeviceStatus != RowHelper.devStatus.OK)
                  && (DeviceStatus != RowHelper.devStatus.ALARM))
             {
                 if (commLinkType.SelectedIndex == 3)

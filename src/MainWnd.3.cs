@@ -790,7 +790,6 @@ namespace RowConfigurator
             EnableSet();
         }
 
-        TabPage selectedTab = null;
         private void tabAdvanced_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (tabAdvanced.SelectedTab != null)

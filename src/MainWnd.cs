@@ -39,7 +39,7 @@ namespace RowConfigurator
         private string rsaKey;
         private bool forceClose;
         private bool displayBkgAx;
-        private userMode UserMode = userMode.BASIC;
+        private userMode UserMode = userMode.USER;
         private RowHelper.devStatus lastdevStatus = RowHelper.devStatus.UNKNOWN;
         private RowHelper.devStatus DeviceStatus
         {
@@ -292,7 +292,7 @@ namespace RowConfigurator
             programLog = new Log(Program.appName, Program.PublishVersion);
             programLog.SetLogDir(logFilesDir);
             programLog.SetFontSize(1);
-            programLog.SetPolicy(Log.LogPolicy.LogByYear, appUserDocsDir + @"\Logs\{0}\",
+            programLog.SetPolicy(Log.Policy.FILEGENNAMED_DBPOLICY, appUserDocsDir + @"\Logs\{0}\",
                 Log.ProgLogPrefix + "{0}");
             programLog.StartLogging(string.Format(Log.ProgLogPrefix + "{0}", DateTime.Now.ToString("yyyy-MM-dd")), resetLog);
             programLog.LogStandardAppStart();

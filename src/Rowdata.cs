@@ -62,6 +62,19 @@ namespace RowConfigurator
             public Rowdata()
             {
             }
+
+            // Time of the last reading
+            public DateTime Timestamp { get; set; }
+
+            // One-line summary of the last reading for the status bar
+            public string BasicLine()
+            {
+                if (adcdata.Count == 0)
+                    return string.Format("{0} <> {1}: no data", Timestamp, lastDevName);
+                RowData last = adcdata[adcdata.Count - 1];
+                return string.Format("{0} <> {1}: Signal {2:F1}, Background {3:F1}, Status {4}",
+                    Timestamp, lastDevName, last.Sig, last.Bkg, statusData[statusData.Count - 1].StatusToString());
+            }
             public void CalcSignalFeatures(Params_t pr, byte[] response)
             {
                 if (response.Length <= 0) return;

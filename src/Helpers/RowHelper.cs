@@ -58,7 +58,7 @@ namespace RowConfigurator.Helpers
             ALARM
         }
 
-        public static string StatusToString(devStatus status)
+        public static string StatusToString(this devStatus status)
         {
             if (status == devStatus.OK)
                 return "OK";
@@ -70,7 +70,7 @@ namespace RowConfigurator.Helpers
                 return "N/A";
         }
 
-        public static devStatus StringToStatus(string status)
+        public static devStatus StringToStatus(this string status)
         {
             if (status == "OK")
                 return devStatus.OK;
@@ -121,7 +121,7 @@ namespace RowConfigurator.Helpers
             }
         }
 
-        public static byte[] StructureToByteArray(object obj)
+        public static byte[] StructureToByteArray(this object obj)
         {
             int len = Marshal.SizeOf(obj);
             byte[] arr = new byte[len];
@@ -132,7 +132,7 @@ namespace RowConfigurator.Helpers
             return arr;
         }
 
-        public static T ByteArrayToStructure<T>(byte[] buffer)
+        public static T ByteArrayToStructure<T>(this byte[] buffer)
         {
             GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             T result = (T)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(T));

@@ -20,6 +20,12 @@ namespace DRAVORIO.Common.Helpers
             public static string ProgLogPrefix = "RunLog_";
             public static string DevLogPrefix  = "DevLog_";
 
+            // SetPolicy modes: 2 = a folder a month (Logs\yyyy-MM), a file a day (yyyy-MM-dd)
+            public struct Policy
+            {
+                public const int FILEGENNAMED_DBPOLICY = 2;
+            }
+
             public bool IsStarted { get { return this.started; } }
             bool started = false;
 
