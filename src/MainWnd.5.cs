@@ -43,12 +43,11 @@ namespace RowConfigurator
         }
 
         /// <summary>
-        /// Status and progress back to rest.
+        /// Progress back to rest; the status line keeps the operation's outcome.
         /// </summary>
         private void EndOfOperation()
         {
             progressBar.Value = 0;
-            statusLabel.Text = string.Format("{0} <> Ready", DateTime.Now);
         }
 
         /// <summary>
