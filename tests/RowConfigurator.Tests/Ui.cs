@@ -107,9 +107,9 @@ namespace RowConfigurator.Tests
         }
 
         // A window connected over TCP/IP to the device stand-in
-        public static MainWnd Connect(Device device, int address = 1)
+        public static MainWnd Connect(Device device, int address = 1, MainWnd wnd = null)
         {
-            var wnd = Open();
+            wnd = wnd ?? Open();
             Run(() =>
             {
                 Get<ComboBox>(wnd, "commLinkType").SelectedIndex = 3;
