@@ -122,6 +122,8 @@ namespace RowConfigurator.Tests
 
         public static void Close(MainWnd wnd)
         {
+            if (Run(() => wnd.IsDisposed))
+                return;
             Run(() =>
             {
                 if (Get<System.ComponentModel.BackgroundWorker>(wnd, "dataReadThread").IsBusy)
