@@ -62,8 +62,6 @@ namespace RowDevice
         private const byte STAF__PRESENT = 0x80;
         private const byte STBF__ALARM = 0x01;
 
-        private const int RECEIVE_TIMEOUT = 30000;
-
         private static readonly int HdrSize = Marshal.SizeOf(typeof(LinkHdr));
         private static readonly int ImgHdrSize = Marshal.SizeOf(typeof(FlashImage_t));
 
@@ -179,7 +177,6 @@ namespace RowDevice
                 current = client;
                 try
                 {
-                    client.ReceiveTimeout = RECEIVE_TIMEOUT;
                     NetworkStream stream = client.GetStream();
                     while (running && ServeFrame(stream))
                     {
