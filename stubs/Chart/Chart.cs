@@ -340,13 +340,62 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Name { get; set; }
     }
 
-    public class ChartAreaCollection : Collection<ChartArea>
+    /// <summary>
+    /// A collection of a chart's elements: any change redraws the chart.
+    /// </summary>
+    public class ChartElementCollection<T> : Collection<T>
     {
-        private readonly Chart owner;
+        private readonly Func<Chart> owner;
 
-        internal ChartAreaCollection(Chart owner)
+        internal ChartElementCollection(Func<Chart> owner)
         {
             this.owner = owner;
+        }
+
+        internal Chart Owner
+        {
+            get { return owner(); }
+        }
+
+        private void Changed()
+        {
+            Chart chart = owner();
+            if (chart != null)
+            {
+                chart.Changed();
+            }
+        }
+
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            Changed();
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            base.SetItem(index, item);
+            Changed();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            Changed();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            Changed();
+        }
+    }
+
+    public class ChartAreaCollection : ChartElementCollection<ChartArea>
+    {
+        internal ChartAreaCollection(Chart owner)
+            : base(() => owner)
+        {
         }
 
         public ChartArea Add(string name)
@@ -355,131 +404,61 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Add(area);
             return area;
         }
-
-        protected override void InsertItem(int index, ChartArea item)
-        {
-            base.InsertItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void SetItem(int index, ChartArea item)
-        {
-            base.SetItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            owner.Changed();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            owner.Changed();
-        }
     }
 
     public class Series
     {
-        private readonly DataPointCollection points;
-        private Chart owner;
-        private string name;
-        private SeriesChartType chartType = SeriesChartType.Line;
-        private string chartArea;
-        private string legend;
-        private Color color = Color.Empty;
-        private int borderWidth = 1;
         private bool enabled = true;
-        private AxisType yAxisType = AxisType.Primary;
 
         public Series()
         {
-            points = new DataPointCollection(this);
+            BorderWidth = 1;
+            Points = new DataPointCollection(this);
         }
 
         public Series(string name)
             : this()
         {
-            this.name = name;
+            Name = name;
         }
 
-        public string Name
-        {
-            get { return name; }
-            set { name = value; Changed(); }
-        }
+        public string Name { get; set; }
 
-        public SeriesChartType ChartType
-        {
-            get { return chartType; }
-            set { chartType = value; Changed(); }
-        }
+        public SeriesChartType ChartType { get; set; }
 
-        public string ChartArea
-        {
-            get { return chartArea; }
-            set { chartArea = value; Changed(); }
-        }
+        public string ChartArea { get; set; }
 
-        public string Legend
-        {
-            get { return legend; }
-            set { legend = value; Changed(); }
-        }
+        public string Legend { get; set; }
 
-        public Color Color
-        {
-            get { return color; }
-            set { color = value; Changed(); }
-        }
+        public Color Color { get; set; }
 
-        public int BorderWidth
-        {
-            get { return borderWidth; }
-            set { borderWidth = value; Changed(); }
-        }
+        public int BorderWidth { get; set; }
+
+        public AxisType YAxisType { get; set; }
+
+        public DataPointCollection Points { get; private set; }
 
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; Changed(); }
-        }
-
-        public AxisType YAxisType
-        {
-            get { return yAxisType; }
-            set { yAxisType = value; Changed(); }
-        }
-
-        public DataPointCollection Points
-        {
-            get { return points; }
-        }
-
-        internal Chart Owner
-        {
-            get { return owner; }
-            set { owner = value; }
-        }
-
-        internal void Changed()
-        {
-            if (owner != null)
+            set
             {
-                owner.Changed();
+                enabled = value;
+                if (Owner != null)
+                {
+                    Owner.Changed();
+                }
             }
         }
+
+        internal Chart Owner { get; set; }
     }
 
-    public class SeriesCollection : Collection<Series>
+    public class SeriesCollection : ChartElementCollection<Series>
     {
-        private readonly Chart owner;
-
         internal SeriesCollection(Chart owner)
+            : base(() => owner)
         {
-            this.owner = owner;
         }
 
         public Series this[string name]
@@ -488,7 +467,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 foreach (Series s in this)
                 {
-                    if (s != null && s.Name == name)
+                    if (s.Name == name)
                     {
                         return s;
                     }
@@ -506,49 +485,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         protected override void InsertItem(int index, Series item)
         {
-            if (item != null)
-            {
-                item.Owner = owner;
-            }
+            item.Owner = Owner;
             base.InsertItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void SetItem(int index, Series item)
-        {
-            if (this[index] != null)
-            {
-                this[index].Owner = null;
-            }
-            if (item != null)
-            {
-                item.Owner = owner;
-            }
-            base.SetItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            if (this[index] != null)
-            {
-                this[index].Owner = null;
-            }
-            base.RemoveItem(index);
-            owner.Changed();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (Series s in this)
-            {
-                if (s != null)
-                {
-                    s.Owner = null;
-                }
-            }
-            base.ClearItems();
-            owner.Changed();
         }
     }
 
@@ -557,45 +495,17 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double[] YValues { get; set; }
     }
 
-    public class DataPointCollection : Collection<DataPoint>
+    public class DataPointCollection : ChartElementCollection<DataPoint>
     {
-        private readonly Series series;
-
         internal DataPointCollection(Series series)
+            : base(() => series.Owner)
         {
-            this.series = series;
         }
 
         public int AddY(double y)
         {
-            DataPoint p = new DataPoint();
-            p.YValues = new double[] { y };
-            Add(p);
+            Add(new DataPoint { YValues = new[] { y } });
             return Count - 1;
-        }
-
-        protected override void InsertItem(int index, DataPoint item)
-        {
-            base.InsertItem(index, item);
-            series.Changed();
-        }
-
-        protected override void SetItem(int index, DataPoint item)
-        {
-            base.SetItem(index, item);
-            series.Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            series.Changed();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            series.Changed();
         }
     }
 
@@ -613,133 +523,40 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Name { get; set; }
     }
 
-    public class LegendCollection : Collection<Legend>
+    public class LegendCollection : ChartElementCollection<Legend>
     {
-        private readonly Chart owner;
-
         internal LegendCollection(Chart owner)
+            : base(() => owner)
         {
-            this.owner = owner;
-        }
-
-        protected override void InsertItem(int index, Legend item)
-        {
-            base.InsertItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void SetItem(int index, Legend item)
-        {
-            base.SetItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            owner.Changed();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            owner.Changed();
         }
     }
 
     public class Title
     {
-        private string text;
-
         public Title()
         {
         }
 
         public Title(string text)
         {
-            this.text = text;
+            Text = text;
         }
 
-        public string Text
-        {
-            get
-            {
-                return text;
-            }
-            set
-            {
-                text = value;
-                if (Owner != null)
-                {
-                    Owner.Changed();
-                }
-            }
-        }
-
-        internal Chart Owner { get; set; }
+        public string Text { get; set; }
     }
 
-    public class TitleCollection : Collection<Title>
+    public class TitleCollection : ChartElementCollection<Title>
     {
-        private readonly Chart owner;
-
         internal TitleCollection(Chart owner)
+            : base(() => owner)
         {
-            this.owner = owner;
         }
 
         public Title Add(string text)
         {
-            Title t = new Title(text);
-            Add(t);
-            return t;
-        }
-
-        protected override void InsertItem(int index, Title item)
-        {
-            if (item != null)
-            {
-                item.Owner = owner;
-            }
-            base.InsertItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void SetItem(int index, Title item)
-        {
-            if (this[index] != null)
-            {
-                this[index].Owner = null;
-            }
-            if (item != null)
-            {
-                item.Owner = owner;
-            }
-            base.SetItem(index, item);
-            owner.Changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            if (this[index] != null)
-            {
-                this[index].Owner = null;
-            }
-            base.RemoveItem(index);
-            owner.Changed();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (Title t in this)
-            {
-                if (t != null)
-                {
-                    t.Owner = null;
-                }
-            }
-            base.ClearItems();
-            owner.Changed();
+            Title title = new Title(text);
+            Add(title);
+            return title;
         }
     }
 }
