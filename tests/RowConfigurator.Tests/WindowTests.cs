@@ -52,6 +52,33 @@ namespace RowConfigurator.Tests
         }
 
         [Fact]
+        public void ProposalsTakeTheNearestDistanceAndCapTheLowThreshold()
+        {
+            decimal hi, lo;
+            CalibrationWizard.Propose(230, 12000.4, out hi, out lo);
+            Assert.Equal((decimal)RowHelper.ThrHiValuesMap[2.5f], hi);
+            Assert.Equal(12000m, lo);
+
+            CalibrationWizard.Propose(200, 900000, out hi, out lo);
+            Assert.Equal(Math.Floor(hi * (decimal)RowHelper.THR_MAX_ADJ_COEF), lo);
+        }
+
+        [Fact]
+        public void ALicenceFileGrantsNothingWithoutTheMakersKey()
+        {
+            string lic = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ROW0099.lic");
+            File.WriteAllText(lic, "ROW0099\n" + RowHelper.separator + Convert.ToBase64String(new byte[512]));
+            try
+            {
+                Assert.Equal(0, RowHelper.LoadLicense("", "ROW0099"));
+            }
+            finally
+            {
+                File.Delete(lic);
+            }
+        }
+
+        [Fact]
         public void InstallLicenseCopiesTheFileUnderTheSerialAndAsksBeforeOverwriting()
         {
             var device = new Device(0);
@@ -72,10 +99,6 @@ namespace RowConfigurator.Tests
                 Ui.MessageAnswer = "No";
                 Ui.Click(wnd, "installLicenseToolStripMenuItem_Click");
                 Assert.Equal(new[] { "License for ROW0001 already exists, owerwrite?" }, Ui.Messages);
-
-                // No key in this source: a licence file opens nothing
-                Ui.Click(wnd, "button_Get_Click");
-                Assert.Equal("USER", Ui.Run(() => Ui.Get<object>(wnd, "UserMode").ToString()));
             }
             finally
             {
