@@ -131,7 +131,7 @@ namespace RowConfigurator
             UpdateDeviceStatus(true);
 
             UpdateControlsByPermissions(true);
-            button_Start.Enabled = !dataReadThread.IsBusy;
+            button_Start.Enabled = true;
             calibrationToolStripMenuItem.Enabled = !dataReadThread.IsBusy;
             DisableSet();
             statusLabel.Text = string.Format("{0} <> Get parameters of {1}", DateTime.Now, rowd.LastDevName);
