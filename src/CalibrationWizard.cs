@@ -98,10 +98,8 @@ namespace RowConfigurator
 
                 if (result)
                 {
-                    for (int pos = size; pos + 8 <= reply.Length; pos += 8)
+                    foreach (var chunk in reply.Skip(size).Chunkify(8))
                     {
-                        var chunk = new byte[8];
-                        Array.Copy(reply, pos, chunk, 0, 8);
                         var rowdata = RowHelper.ByteArrayToStructure<RowData>(chunk);
                         if (!float.IsInfinity(rowdata.Sig) && !float.IsNaN(rowdata.Sig))
                         {
