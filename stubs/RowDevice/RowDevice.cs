@@ -50,17 +50,7 @@ namespace RowDevice
         private const int IMAGE_BLOCK_SIZE = 128;
         private const byte MEMORY_BITS = (byte)(ParamStorageType.FLASH | ParamStorageType.EEPROM | ParamStorageType.FRAM);
 
-        // The values of RowConst's BUF_SZ, BLOCK_CNT, CP__DEV_*_LEN and STAF__/STBF__ bits:
-        // RowConst is internal to the program, so they are repeated here
-        private const int BUF_SZ = 10;
-        private const int BLOCK_CNT = 4;
-        private const int RING_SIZE = BUF_SZ * BLOCK_CNT;
-        private const int DEV_NUM_LEN = 16;
-        private const int DEV_NAME_LEN = 24;
-        private const byte STAF__SWRST = 0x20;
-        private const byte STAF__IMAGE_READY = 0x40;
-        private const byte STAF__PRESENT = 0x80;
-        private const byte STBF__ALARM = 0x01;
+        private const int RING_SIZE = RowConst.BUF_SZ * RowConst.BLOCK_CNT;
 
         private static readonly int HdrSize = Marshal.SizeOf(typeof(LinkHdr));
         private static readonly int ImgHdrSize = Marshal.SizeOf(typeof(FlashImage_t));
@@ -334,8 +324,8 @@ namespace RowDevice
             p.commparams.usFlags = 0;
             p.commparams.devaddr = address;
             p.commparams.byLinkSpeedIdx = 3;
-            PutText(p.commparams.dev_num, DEV_NUM_LEN, "ROW0001");
-            PutText(p.commparams.dev_name, DEV_NAME_LEN, "ROW stand-in");
+            PutText(p.commparams.dev_num, RowConst.CP__DEV_NUM_LEN, "ROW0001");
+            PutText(p.commparams.dev_name, RowConst.CP__DEV_NAME_LEN, "ROW stand-in");
 
             p.measparams.byUsedSize = 28;
             p.measparams.byVersion = 1;
@@ -555,12 +545,12 @@ namespace RowDevice
         {
             double t = NowMs / 1000.0;
             State_t st = new State_t();
-            st.statusA = STAF__PRESENT;
+            st.statusA = (byte)RowConst.STAF__PRESENT;
             if (imageReady)
-                st.statusA |= STAF__IMAGE_READY;
+                st.statusA |= (byte)RowConst.STAF__IMAGE_READY;
             if (wasReset)
-                st.statusA |= STAF__SWRST;
-            st.statusB = Alarm ? STBF__ALARM : (byte)0;
+                st.statusA |= (byte)RowConst.STAF__SWRST;
+            st.statusB = Alarm ? (byte)RowConst.STBF__ALARM : (byte)0;
             st.errorsA = 0;
             st.errorsB = 0;
             st.sTemperature = (short)Math.Round(215 + 15 * Math.Sin(2 * Math.PI * t / 600));
@@ -625,7 +615,7 @@ namespace RowDevice
             for (int i = 0; i < ring.Count; i++)
                 fs.rmb.data[i] = ring[i];
             fs.rmb.byCount = (byte)ring.Count;
-            fs.rmb.byBlockIdx = (byte)(measCount / BUF_SZ % BLOCK_CNT);
+            fs.rmb.byBlockIdx = (byte)(measCount / RowConst.BUF_SZ % RowConst.BLOCK_CNT);
             return fs;
         }
 
