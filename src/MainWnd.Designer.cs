@@ -7,7 +7,7 @@ namespace RowConfigurator
             InitializeComponent();
             link.CommunicationError += LinkOnCommunicationError;
             link.BeginTransfer += link_BeginTransfer;
-            link.CommandSend += link_CommandSend;
+            link.CommandSend += LinkOnCommandSendProgress;
             UpdateConnectStatus(false);
         }
 

@@ -71,6 +71,7 @@ namespace RowConfigurator.Tests
                 // The restart falls back to the saved parameters; the program writes back those it had
                 Assert.True(Ui.WaitFor(() => device.WorkingParams.anlparams.fMaxSigThr == 60000f, 5));
                 Assert.True(Ui.WaitFor(() => device.WorkingParams.anlparams.fMaxSigThr == 55000f, 15));
+                Assert.Equal("Command sent completed", Ui.Run(() => Ui.Get<ToolStripStatusLabel>(wnd, "statusLabel").Text));
             }
             finally
             {
