@@ -187,7 +187,7 @@ namespace DRAVORIO.Common.Helpers
                     lastLogDateTime = DateTime.Now;
 
                     string mask = string.Format( "<font color=#{0,-2:X2}{1,-2:X2}{2,-2:X2}>{3}</font>", clr.R, clr.G, clr.B, lpszText );
-                    string str = string.Format( mask, argList );
+                    string str = argList.Length > 0 ? string.Format( mask, argList ) : mask;
                     if ( str.IndexOf( "<dt>" ) >= 0 )
                     {
                         mask = "<font color=blue>[{0}]</font>";
@@ -336,15 +336,18 @@ namespace DRAVORIO.Common.Helpers
                Color    newClr = bResult == 0 ? errClr : ( bResult >= 1 ? succClr : clrMain );
                string resultStr = bResult == 0 ? "Error!" : (bResult >= 1 ? "Ok." : "Done.");
 
-               bool lastAutoSet = autoLineReturn;
+               lock( this.fileOperationLock )
+               {
+                   bool lastAutoSet = autoLineReturn;
 
-               autoLineReturn = false;
+                   autoLineReturn = false;
 
-               LogClrInfo( newClr, "<li><dt>" );
-               LogClrInfo( clrMain, " {0} ... ", sAction );
-               autoLineReturn = lastAutoSet;
+                   LogClrInfo( newClr, "<li><dt>" );
+                   LogClrInfo( clrMain, " {0} ... ", sAction );
+                   autoLineReturn = lastAutoSet;
 
-               LogClrInfo( newClr, "{0}</li>", resultStr );
+                   LogClrInfo( newClr, "{0}</li>", resultStr );
+               }
             }
 
 					string GetMBResultAsString( System.Windows.Forms.DialogResult nRes )
@@ -485,7 +488,7 @@ namespace DRAVORIO.Common.Helpers
                     {
                         try
                         {
-                            fileStream = File.Open( sFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read );
+                            fileStream = File.Open( sFileName, bOverWrite ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read );
                         }
                         catch ( Exception )
                         {
@@ -502,15 +505,20 @@ namespace DRAVORIO.Common.Helpers
                     }
 
                     // write
-                    if ( fileStream != null )
+                    try
                     {
-                        bRet = WriteTextFile( fileStream, sText, true );
+                        if ( fileStream != null )
+                        {
+                            bRet = WriteTextFile( fileStream, sText, true );
+                        }
                     }
-
-                    if ( fileStream != null )
+                    finally
                     {
-                        fileStream.Dispose();
-                        fileStream = null;
+                        if ( fileStream != null )
+                        {
+                            fileStream.Dispose();
+                            fileStream = null;
+                        }
                     }
 
                     return (bRet);
@@ -571,8 +579,8 @@ namespace DRAVORIO.Common.Helpers
             {
                     if ( string.IsNullOrEmpty( sFileName ) ) return (false);
 
-                    var tf = new TextFileRead( sFileName );
-                    return tf.Read( ref sText );
+                    using ( var tf = new TextFileRead( sFileName ) )
+                        return tf.Read( ref sText );
             }
 
             bool	IsPathExists( string sDirOrFilePath )

@@ -11,6 +11,8 @@ namespace DRAVORIO.Common.Helpers
 		protected bool m_firstLine;
 		protected bool m_useExtraBuffer;
 		protected char m_extraBuffer_char;
+		protected Decoder m_decoder;		// null: a byte is a char
+		protected char[] m_decoded = new char[2];
 		
 		public TextFileRead( string filename )
 		{
@@ -52,6 +54,10 @@ namespace DRAVORIO.Common.Helpers
 					m_encoding = TEXTENCODING.ASCII;
 					ResetFilePointer();
 				}
+
+				if ( m_encoding == TEXTENCODING.UNI16_LE ) m_decoder = Encoding.Unicode.GetDecoder();
+				else if ( m_encoding == TEXTENCODING.UNI16_BE ) m_decoder = Encoding.BigEndianUnicode.GetDecoder();
+				else if ( m_encoding == TEXTENCODING.UTF_8 ) m_decoder = Encoding.UTF8.GetDecoder();
 			}
 		}
 		
@@ -60,7 +66,7 @@ namespace DRAVORIO.Common.Helpers
 			return m_endoffile;
 		}
 		
-		// returns nul char if no byte is read
+		// returns nul char if no byte is read; in UTF-8 and UTF-16 the bytes of one char
 		public void	ReadByte( out char ch )
 		{
 			if ( m_useExtraBuffer )
@@ -70,35 +76,44 @@ namespace DRAVORIO.Common.Helpers
 			}
 			else
 			{
-				if ( m_buffpos == -1 || m_buffpos >= BUFFSIZE - 1 )
+				int decoded = 0;
+				do
 				{
-					try
+					if ( m_buffpos == -1 || m_buffpos >= BUFFSIZE - 1 )
 					{
-						m_buffsize = m_file.Read( m_buf, 0, BUFFSIZE );
+						try
+						{
+							m_buffsize = m_file.Read( m_buf, 0, BUFFSIZE );
+						}
+						catch (Exception e)
+						{
+							Debug.WriteLine( "File read exception: {0}", e.ToString() );						
+						}
+						if ( m_buffsize == 0 )
+						{
+							m_endoffile = true;
+							ch = '\0';
+							return;
+						}
+						m_buffpos = 0;
 					}
-					catch (Exception e)
+					else
 					{
-						Debug.WriteLine( "File read exception: {0}", e.ToString() );						
+						m_buffpos++;
+						if ( m_buffpos >= m_buffsize )
+						{
+							m_endoffile = true;
+							ch = '\0';
+							return;
+						}
 					}
-					if ( m_buffsize == 0 )
-					{
-						m_endoffile = true;
-						ch = '\0';
-						return;
-					}
-					m_buffpos = 0;
-				}
-				else
+				} while ( m_decoder != null && ( decoded = m_decoder.GetChars( m_buf, m_buffpos, 1, m_decoded, 0 ) ) == 0 );
+				ch = m_decoder != null ? m_decoded[0] : Convert.ToChar(m_buf[m_buffpos]);
+				if ( decoded == 2 )		// a surrogate pair: its second half comes next
 				{
-					m_buffpos++;
-					if ( m_buffpos >= m_buffsize )
-					{
-						m_endoffile = true;
-						ch = '\0';
-						return;
-					}
+					m_useExtraBuffer = true;
+					m_extraBuffer_char = m_decoded[1];
 				}
-				ch = Convert.ToChar(m_buf[m_buffpos]);
 			}
 		}
 
@@ -135,7 +150,7 @@ namespace DRAVORIO.Common.Helpers
 			{
 				if ( ReadCharLine( ref line ) )
 				{
-					if ( !firstLine ) line += newline;
+					if ( !firstLine ) line = newline + line;
 					else firstLine = false;
 						
 					if ( n + line.Length < numchars )
