@@ -344,6 +344,7 @@ namespace RowConfigurator
 
                 Rowdata obj = new Rowdata();
                 fileName = "";
+                _thrHi = _thrLo = 0;
                 DialogResult result = openFile.ShowDialog();
                 if (result == DialogResult.OK)
                 {
@@ -464,6 +465,8 @@ namespace RowConfigurator
                                 inputTextFile.ReadToEnd();
                             }
                         }
+                        obj.ThrHi = _thrHi;
+                        obj.ThrLo = _thrLo;
 
                         inputTextFile.Dispose();
                         inputTextFile = null;                        

@@ -223,7 +223,7 @@ namespace RowConfigurator.Helpers
         {
             bool hasMoreLines = false;
             int imageSize = 0;
-            byte[] image = Enumerable.Repeat<byte>(0xFF, 24576).ToArray();
+            byte[] image = Enumerable.Repeat<byte>(0xFF, 49152).ToArray();
 
             using (StreamReader reader = new StreamReader(sPath))
             {
@@ -263,7 +263,7 @@ namespace RowConfigurator.Helpers
                 } while (hasMoreLines);
             }
 
-            while (image[imageSize] != 0xFF)
+            while (imageSize < image.Length && image[imageSize] != 0xFF)
                 imageSize++;
 
             return image.Take(imageSize).ToList();

@@ -163,7 +163,7 @@ namespace RowConfigurator.RowClasses
             imgHdr.blockSize = imgHdr.totalSize;
             imgHdr.blockIdx = 0;
 
-            int img_blocks_num = 0;
+            int img_blocks_num = 1;
             int last_block_size = 0;
             int block_size = 128;
 

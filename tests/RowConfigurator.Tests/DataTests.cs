@@ -80,6 +80,36 @@ namespace RowConfigurator.Tests
         }
 
         [Fact]
+        public void VizualizeTakesTheThresholdsOfEachLog()
+        {
+            const string header = "Date      \tTime    \tFluoBkg     \tSignal      \tBackground  \tStatus      \tThresh-Low  \tThesh-High  \r\n";
+            string withHeaderLines = Path.GetTempFileName(), withColumns = Path.GetTempFileName();
+            File.WriteAllText(withHeaderLines, "Thresh-Low: 100\r\nThresh-High: 200\r\n" + header + "11.12.2026\t10:00:00\t0\t500\t50\tOK\t30000\t60000\r\n");
+            File.WriteAllText(withColumns, header + "11.12.2026\t10:00:00\t0\t500\t50\tOK\t20000\t50000\r\n");
+            var wnd = Ui.Open();
+            try
+            {
+                var rowd = Ui.Get<Rowdata>(wnd, "rowd");
+                Func<string, float[]> thresholds = path => Ui.Run(() =>
+                {
+                    Ui.FileToOpen = path;
+                    string name;
+                    using (var data = rowd.VizualizeData(out name))
+                        return new[] { data.ThrLo, data.ThrHi };
+                });
+                Assert.Equal(new[] { 100f, 200f }, thresholds(withHeaderLines));
+                Assert.Equal(new[] { 20000f, 50000f }, thresholds(withColumns));
+            }
+            finally
+            {
+                Ui.FileToOpen = null;
+                Ui.Close(wnd);
+                File.Delete(withHeaderLines);
+                File.Delete(withColumns);
+            }
+        }
+
+        [Fact]
         public void ALogWithoutSamplesIsBadOrEmpty()
         {
             string path = Path.GetTempFileName();

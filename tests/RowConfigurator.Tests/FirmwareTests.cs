@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using RowConfigurator.Helpers;
+using RowConfigurator.RowClasses;
 using Xunit;
 using Device = RowDevice.RowDevice;
 
@@ -81,6 +83,25 @@ namespace RowConfigurator.Tests
                 File.Delete(good);
                 File.Delete(bad);
             }
+        }
+
+        [Fact]
+        public void ImagesAboveTheFirst24KOrOfOneBlockAreKept()
+        {
+            byte[] large = Enumerable.Range(0, 24576 + 16).Select(i => (byte)(i * 7 % 254)).ToArray();
+            string path = HexFile(large);
+            try
+            {
+                Assert.Equal(large, RowHelper.OpenHexFile(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+
+            var frames = Row_Interface.CMD__WRITE_IMAGE(1, large.Take(100).ToList());
+            Assert.Single(frames);
+            Assert.Equal(large.Take(100), frames[0].Skip(5 + 8).Take(100));
         }
 
         [Fact]
