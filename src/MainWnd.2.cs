@@ -164,7 +164,7 @@ namespace RowConfigurator
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
                     process.StartInfo.FileName = DRAVORIO.Common.Helpers.CommonHelper.DefaultWebBrowser;
                     process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
-                    process.StartInfo.Arguments = Program.ExeFullFolder + "\\help\\map.html#lat=50.000000&lon=10.000000";
+                    process.StartInfo.Arguments = "\"" + Program.ExeFullFolder + "\\help\\map.html#lat=50.000000&lon=10.000000\"";
                     process.Start();
                 }
                 catch (Exception)
@@ -220,7 +220,9 @@ namespace RowConfigurator
             {
                 using (BinaryReader writer = new BinaryReader(stream))
                 {
-                    writer.Read(RowHelper.StructureToByteArray(paramsT), 0, Marshal.SizeOf(paramsT));
+                    byte[] buffer = RowHelper.StructureToByteArray(paramsT);
+                    writer.Read(buffer, 0, Marshal.SizeOf(paramsT));
+                    paramsT = RowHelper.ByteArrayToStructure<Params_t>(buffer);
                 }
             }           
         }
@@ -453,7 +455,7 @@ namespace RowConfigurator
                                                  ct.byInterface, ct.byProgram, ct.byPcb, ct.byOption));
 
                 DialogResult result = MessageBox.Show(String.Format("Device version {0} is wrong!\nThis software is intended for version {1}.\nDo you want to continue?", ct.byInterface, Program.DeviceVersion[0])
-                                                      , "Wrong device version", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
+                                                      , "Wrong device version", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
                 return (result == System.Windows.Forms.DialogResult.Yes);
             }

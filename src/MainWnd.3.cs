@@ -20,6 +20,7 @@ namespace RowConfigurator
     using System.Resources;
     using System.IO;
     using System.Security.Cryptography;
+    using System.Globalization;
 
     using Timer = System.Windows.Forms.Timer;
 
@@ -245,9 +246,9 @@ namespace RowConfigurator
 
             if (paramsT.geoparams.lat != 0 && paramsT.geoparams.lon != 0)
             {
-                tail += paramsT.geoparams.lat.ToString() + "&lon=" + paramsT.geoparams.lon.ToString();
-                arguments[0] = paramsT.geoparams.lat.ToString();
-                arguments[1] = paramsT.geoparams.lon.ToString();
+                tail += paramsT.geoparams.lat.ToString(CultureInfo.InvariantCulture) + "&lon=" + paramsT.geoparams.lon.ToString(CultureInfo.InvariantCulture);
+                arguments[0] = paramsT.geoparams.lat.ToString(CultureInfo.InvariantCulture);
+                arguments[1] = paramsT.geoparams.lon.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
@@ -328,6 +329,8 @@ namespace RowConfigurator
                         case 0x21:
                             break;                        
                     }
+                    statusLabel.Text = string.Format("{0} <> Get Full State: device error 0x{1:X2}", DateTime.Now, fullReceiveBuffer[0]);
+                    logTextBox.Text += statusLabel.Text + "\n";
                 }
             }
         }
@@ -846,13 +849,15 @@ namespace RowConfigurator
 
         private void logNameToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmLogMgmt f = new frmLogMgmt();
+            using (frmLogMgmt f = new frmLogMgmt())
+            {
             f.LogSuffix = rowd.dataLogSuffix;
             f.InputEnabled = DeviceStatus == RowHelper.devStatus.NO_CONNECTION;
            var res = f.ShowDialog(this);
             if (res == DialogResult.OK)
             {
                 rowd.dataLogSuffix = f.LogSuffix;
+            }
             }
         }
 

@@ -287,6 +287,7 @@ namespace RowConfigurator
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
                 skipExit = true;
                 Close();
+                return;
             }
 
             programLog = new Log(Program.appName, Program.PublishVersion);
@@ -463,12 +464,12 @@ namespace RowConfigurator
                 }
 
 
-                rowd.decForChoosingTest = (decimal)((byte)ctrlAdcRange.Value >> 3);                               
+                rowd.decForChoosingTest = (decimal)((byte)(decimal)Invoke((Func<decimal>)(() => ctrlAdcRange.Value)) >> 3);                               
 
                 const int readLength = 1;
                 const int from = 0;
                 byte[] data1;
-                var result = link.Communicate(Row_Interface.CMD__GET_STATE_DATA((byte)commAddr.Value), out data1, readLength, from);
+                var result = link.Communicate(Row_Interface.CMD__GET_STATE_DATA((byte)(decimal)Invoke((Func<decimal>)(() => commAddr.Value))), out data1, readLength, from);
                 
                 if (result)
                 {
@@ -517,10 +518,10 @@ namespace RowConfigurator
                 var diffSec = diff.Seconds;
                 if (isRdRequired && isRdTimeToPole)
                 {
+                    lastRangeFinderPolingTime = DateTime.Now;
                     ThreadPool.QueueUserWorkItem(o =>
                     {
                         link.Communicate(Senix_Interface.CMD__SENIX_POLL(), 0);
-                        lastRangeFinderPolingTime = DateTime.Now;
                     });
                 }
 

@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using RowConfigurator.Helpers;
+using RowConfigurator.RowClasses;
 using Xunit;
 using Device = RowDevice.RowDevice;
 
@@ -46,11 +48,21 @@ namespace RowConfigurator.Tests
                     Assert.Equal("ROW0042", Ui.Get<MaskedTextBox>(wnd, "devnameCtrl").Text);
                     Assert.Equal("58.5", Ui.Get<TextBox>(wnd, "txtLat").Text);
                 });
+
+                // The parameters kept in the file come back from it
+                Ui.Run(() =>
+                {
+                    Ui.Call(wnd, "SaveParamsInFile");
+                    Ui.Set(wnd, "paramsT", new Params_t());
+                    Ui.Call(wnd, "GetParamsFromFile");
+                    Assert.Equal(50000f, Ui.Get<Params_t>(wnd, "paramsT").anlparams.fMaxSigThr);
+                });
             }
             finally
             {
                 Ui.Close(wnd);
                 device.Stop();
+                File.Delete("filename.dat");
             }
         }
 
