@@ -76,24 +76,28 @@ namespace RowConfigurator.Communication
             ftStatus = ftdiDevice.SetBaudRate(baudRate);
             if (ftStatus != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
             {
+                Disconnect();
                 return (false);
             }
 
             ftStatus = ftdiDevice.SetDataCharacteristics(FTD2XX_NET.FTDI.FT_DATA_BITS.FT_BITS_8, FTD2XX_NET.FTDI.FT_STOP_BITS.FT_STOP_BITS_1, FTD2XX_NET.FTDI.FT_PARITY.FT_PARITY_NONE);
             if (ftStatus != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
             {
+                Disconnect();
                 return (false);
             }
 
             ftStatus = ftdiDevice.Purge(FTD2XX_NET.FTDI.FT_PURGE.FT_PURGE_RX | FTD2XX_NET.FTDI.FT_PURGE.FT_PURGE_TX);
             if (ftStatus != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
             {
+                Disconnect();
                 return (false);
             }
 
             ftStatus = ftdiDevice.SetTimeouts(ReadTimeout, WriteTimeout);
             if (ftStatus != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
             {
+                Disconnect();
                 return (false);
             }
 
@@ -124,7 +128,7 @@ namespace RowConfigurator.Communication
             }
             catch (SemaphoreFullException Ex)
             {
-                Debug.WriteLine("Semaphor release error {0}", Ex.Message);
+                Debug.WriteLine(string.Format("Semaphor release error {0}", Ex.Message));
             }
         }
 
@@ -226,10 +230,10 @@ namespace RowConfigurator.Communication
                 ftdiDevice.SetTimeouts(ReadTimeout, WriteTimeout + (uint)sndExtraTout);
             }
 
-            ftStatus = ftdiDevice.Write(buf, (uint)cnt, ref bytesWriten);
+            ftStatus = ftdiDevice.Purge(FTD2XX_NET.FTDI.FT_PURGE.FT_PURGE_TX);
             if (ftStatus == FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
             {
-                ftStatus = ftdiDevice.Purge(FTD2XX_NET.FTDI.FT_PURGE.FT_PURGE_TX);
+                ftStatus = ftdiDevice.Write(buf, (uint)cnt, ref bytesWriten);
             }
             System.Threading.Thread.Sleep(100);
 

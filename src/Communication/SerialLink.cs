@@ -51,7 +51,7 @@ namespace RowConfigurator.Communication
             catch
             {
                 port.Dispose();
-                PortLock.Close();
+                PortLock.Release();
                 return false;
             }
 
@@ -68,7 +68,7 @@ namespace RowConfigurator.Communication
             }
             catch (Exception e)
             {
-                Debug.WriteLine("COM Disconnect error: {0}", e.Message);
+                Debug.WriteLine(string.Format("COM Disconnect error: {0}", e.Message));
             }
         }
 

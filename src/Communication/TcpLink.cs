@@ -44,6 +44,7 @@ namespace RowConfigurator.Communication
             }
             catch
             {
+                port.Close();
                 PortLock.Release();
                 return false;
             }
@@ -60,7 +61,7 @@ namespace RowConfigurator.Communication
             }
             catch (SemaphoreFullException e)
             {
-                Debug.WriteLine("Semaphor release error {0}", e.Message);
+                Debug.WriteLine(string.Format("Semaphor release error {0}", e.Message));
             }
             Thread.Sleep(100);
         }

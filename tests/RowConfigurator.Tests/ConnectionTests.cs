@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
+using RowConfigurator.Communication;
 using Xunit;
 using Device = RowDevice.RowDevice;
 
@@ -57,6 +60,14 @@ namespace RowConfigurator.Tests
                 device.Stop();
                 Environment.SetEnvironmentVariable("FTD2XX_DEVICES", null);
             }
+        }
+
+        [Fact]
+        public void AComPortThatFailsToOpenLeavesTheLinkFreeForTheNextTry()
+        {
+            var link = new SerialLink(Path.Combine(Path.GetTempPath(), "noROW" + DateTime.Now.Ticks), 9600);
+            Assert.False(link.Connect());
+            Assert.True(Ui.Get<Semaphore>(typeof(SerialLink), "PortLock").WaitOne(0));
         }
 
         [Fact]
