@@ -11,15 +11,18 @@ namespace RowConfigurator.Tests
         [Fact]
         public void TheRunLogTakesBracesAndReadsBackLineByLine()
         {
+            // As the program starts it, in a folder whose name has braces
+            string dir = Path.GetTempPath() + "Row{Log}" + DateTime.Now.Ticks;
             var log = new Log(Program.appName, Program.PublishVersion);
-            log.SetLogDir(Path.GetTempPath() + "RowLogTest" + DateTime.Now.Ticks);
-            log.StartLogging(Log.ProgLogPrefix, true);
+            log.SetLogDir(dir + "\\Logs\\" + DateTime.Now.ToString("yyyy-MM"));
+            log.SetPolicy(Log.Policy.FILEGENNAMED_DBPOLICY, dir + @"\Logs\{0}\", Log.ProgLogPrefix + "{0}");
+            log.StartLogging(Log.ProgLogPrefix + DateTime.Now.ToString("yyyy-MM-dd"), true);
             string path = Ui.Get<string>(log, "targetPath");
             try
             {
-                log.LogOkInfo("AppPath = \"C:\\{x}\"");
+                log.LogOkInfo("AppPath = \"" + dir + "\"");
                 string html = (string)Ui.Call(log, "GetLogHtml");
-                Assert.Contains("AppPath = \"C:\\{x}\"", html);
+                Assert.Contains("AppPath = \"" + dir + "\"", html);
                 Assert.Equal(File.ReadAllText(path), html);
             }
             finally

@@ -259,8 +259,8 @@ namespace DRAVORIO.Common.Helpers
                     filetimestr = "yyyy-MM-dd";
                 }
 
-                string newdir = string.Format( dirMask, dirtimestr );
-                string newfile = string.Format( fileMask, DateTime.Now.ToString( filetimestr ) );
+                string newdir = dirMask.Replace( "{0}", dirtimestr );
+                string newfile = fileMask.Replace( "{0}", DateTime.Now.ToString( filetimestr ) );
                 string newtp = newdir + newfile + ".html";
                 if ( logDir.CompareTo( newdir ) != 0 ) sNewDir = newdir;
                 else
