@@ -386,11 +386,11 @@ namespace RowConfigurator
                 Invoke((Action) (() =>
                 {
                     if (progressBar.Tag != null && (double.TryParse(progressBar.Tag.ToString(), out val) &&
-                                                    (int.TryParse(((double) e.CurCount/e.MaxCount*100).ToString("F0"), out result) &&
+                                                    (int.TryParse(((double) e.CommandIndex/e.TotalCommands*100).ToString("F0"), out result) &&
                                                      (result >= 0 && result <= 100))))
                         progressBar.Value = result;
 
-                    if (e.CurCount == e.MaxCount)
+                    if (e.CommandIndex == e.TotalCommands)
                     {
                         EndOfOperation();
                     }

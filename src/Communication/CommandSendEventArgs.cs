@@ -3,29 +3,18 @@ using System;
 namespace RowConfigurator.Communication
 {
     /// <summary>
-    /// Progress of a series of commands: CurCount of MaxCount sent
-    /// (CommandIndex and TotalCommands are the same pair).
+    /// Progress of a series of commands: CommandIndex of TotalCommands sent.
     /// </summary>
     public class CommandSendEventArgs : EventArgs
     {
-        public CommandSendEventArgs(int curCount, int maxCount)
+        public CommandSendEventArgs(int commandIndex, int totalCommands)
         {
-            CurCount = curCount;
-            MaxCount = maxCount;
+            CommandIndex = commandIndex;
+            TotalCommands = totalCommands;
         }
 
-        public int CurCount { get; private set; }
+        public int CommandIndex { get; private set; }
 
-        public int MaxCount { get; private set; }
-
-        public int CommandIndex
-        {
-            get { return CurCount; }
-        }
-
-        public int TotalCommands
-        {
-            get { return MaxCount; }
-        }
+        public int TotalCommands { get; private set; }
     }
 }
