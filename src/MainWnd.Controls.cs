@@ -218,10 +218,10 @@ namespace RowConfigurator
         {
             using (FileStream stream = new FileStream("filename.dat", FileMode.Open))
             {
-                using (BinaryReader writer = new BinaryReader(stream))
+                using (BinaryReader reader = new BinaryReader(stream))
                 {
                     byte[] buffer = RowHelper.StructureToByteArray(paramsT);
-                    writer.Read(buffer, 0, Marshal.SizeOf(paramsT));
+                    reader.Read(buffer, 0, Marshal.SizeOf(paramsT));
                     paramsT = RowHelper.ByteArrayToStructure<Params_t>(buffer);
                 }
             }           

@@ -360,7 +360,7 @@ namespace RowConfigurator
             this.controllersFullStateToolStripMenuItem.Name = "controllersFullStateToolStripMenuItem";
             this.controllersFullStateToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
             this.controllersFullStateToolStripMenuItem.Text = "Controllers full state";
-            this.controllersFullStateToolStripMenuItem.Click += new System.EventHandler(this.analogInfoToolStripMenuItem_Click);
+            this.controllersFullStateToolStripMenuItem.Click += new System.EventHandler(this.controllersFullStateToolStripMenuItem_Click);
             // 
             // optionsToolStripMenuItem
             // 
@@ -2140,7 +2140,7 @@ namespace RowConfigurator
             this.btnStopReadingFullState.TabIndex = 1;
             this.btnStopReadingFullState.Text = "Close";
             this.btnStopReadingFullState.UseVisualStyleBackColor = true;
-            this.btnStopReadingFullState.Click += new System.EventHandler(this.btnCloseAnalog_Click_1);
+            this.btnStopReadingFullState.Click += new System.EventHandler(this.btnStopReadingFullState_Click);
             // 
             // treeControllersFullState
             // 

@@ -291,7 +291,7 @@ namespace RowConfigurator
             }
         }
 
-        private void analogInfoToolStripMenuItem_Click(object sender, EventArgs e)
+        private void controllersFullStateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             tabMain.SelectedIndex = 1;
             pnlControllersInfo.Visible = true;
@@ -358,7 +358,7 @@ namespace RowConfigurator
             return treeNodes;
         }
 
-        private void btnCloseAnalog_Click_1(object sender, EventArgs e)
+        private void btnStopReadingFullState_Click(object sender, EventArgs e)
         {
             pnlControllersInfo.Visible = false;
         }

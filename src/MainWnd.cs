@@ -28,7 +28,7 @@ namespace RowConfigurator
         private State_t st = new State_t();
         private ContrType ct = new ContrType();
         private FullState_t fullControllerData = new FullState_t();
-        private DateTime lastRangeFinderPolingTime;
+        private DateTime lastRangeFinderPollingTime;
         private bool skipExit;
         private static Thread progressThread;
         private static Log programLog;
@@ -464,27 +464,27 @@ namespace RowConfigurator
                 }
 
 
-                rowd.decForChoosingTest = (decimal)((byte)(decimal)Invoke((Func<decimal>)(() => ctrlAdcRange.Value)) >> 3);                               
+                rowd.decForChoosingTest = (byte)(decimal)Invoke((Func<decimal>)(() => ctrlAdcRange.Value)) >> 3;                               
 
-                const int readLength = 1;
-                const int from = 0;
-                byte[] data1;
-                var result = link.Communicate(Row_Interface.CMD__GET_STATE_DATA((byte)(decimal)Invoke((Func<decimal>)(() => commAddr.Value))), out data1, readLength, from);
+                const int tries = 1;
+                const int extraTimeout = 0;
+                byte[] reply;
+                var result = link.Communicate(Row_Interface.CMD__GET_STATE_DATA((byte)(decimal)Invoke((Func<decimal>)(() => commAddr.Value))), out reply, tries, extraTimeout);
                 
                 if (result)
                 {
-                    st = RowHelper.ByteArrayToStructure<State_t>(data1);
+                    st = RowHelper.ByteArrayToStructure<State_t>(reply);
 
                     SetControlsFromState(false);
 
                     var size = Marshal.SizeOf(typeof(State_t));
-                    var n = data1.Length - size;
+                    var n = reply.Length - size;
                     if (n > 0)
                     {
-                        var data2 = new byte[n];
-                        Array.Copy(data1, size, data2, 0, n);
+                        var samples = new byte[n];
+                        Array.Copy(reply, size, samples, 0, n);
 
-                        foreach (var chunk in data2.Chunkify(8).ToList())
+                        foreach (var chunk in samples.Chunkify(8).ToList())
                         {
                             var rowdata = RowHelper.ByteArrayToStructure<RowData>(chunk);
 
@@ -501,8 +501,8 @@ namespace RowConfigurator
                             rowd.AddDevStatus(DeviceStatus);
                         }
 
-                        rowd.WrireLog(data2, st, DeviceStatus, paramsT, ct, link.GetLinkType(), logNote);
-                        rowd.CalcSignalFeatures(paramsT, data2);
+                        rowd.WriteLog(samples, st, DeviceStatus, paramsT, ct, link.GetLinkType(), logNote);
+                        rowd.CalcSignalFeatures(paramsT, samples);
                         SetSignalFeatures();
                     }
 
@@ -513,12 +513,11 @@ namespace RowConfigurator
                 //for ranging: run additional thread
                 var isRdRequired = (paramsT.measparams.sRangeFinderDistanceInMm != 0 && (paramsT.commparams.devaddr == 1));
                 const int delay = 10;
-                var diff = DateTime.Now - lastRangeFinderPolingTime;
-                var isRdTimeToPole = diff.TotalSeconds > delay;
-                var diffSec = diff.Seconds;
-                if (isRdRequired && isRdTimeToPole)
+                var diff = DateTime.Now - lastRangeFinderPollingTime;
+                var isRdTimeToPoll = diff.TotalSeconds > delay;
+                if (isRdRequired && isRdTimeToPoll)
                 {
-                    lastRangeFinderPolingTime = DateTime.Now;
+                    lastRangeFinderPollingTime = DateTime.Now;
                     ThreadPool.QueueUserWorkItem(o =>
                     {
                         link.Communicate(Senix_Interface.CMD__SENIX_POLL(), 0);

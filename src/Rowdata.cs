@@ -86,7 +86,7 @@ namespace RowConfigurator
                 {
                     double[] sigValues = new double[2000];
                     double[] bkgValues = new double[2000];
-                    double cv = 0;
+                    double absAverage = 0;
 
                     // Босчитаем станадртное отклонение
                     sfSigLastBlocks.nFlags = 0;
@@ -103,8 +103,8 @@ namespace RowConfigurator
                     sfBkgLastBlocks.dStd = 0;
                     sfBkgLastBlocks.dCv = 0;
 
-                    double[] sigValues1 = new double[40];
-                    double[] bkgValues1 = new double[40];
+                    double[] sigLastValues = new double[40];
+                    double[] bkgLastValues = new double[40];
 
                     int bl = 0;
 
@@ -149,8 +149,8 @@ namespace RowConfigurator
                         }
                             
 
-                        sigValues1[bl] = msg.Sig;
-                        bkgValues1[bl] = msg.Bkg;
+                        sigLastValues[bl] = msg.Sig;
+                        bkgLastValues[bl] = msg.Bkg;
 
                         bl++;
                     }
@@ -172,7 +172,7 @@ namespace RowConfigurator
 
                         for (int b = 0; b < blockLen; b++)
                         {
-                            var val = sigValues1[cnt + b];
+                            var val = sigLastValues[cnt + b];
                             if(double.IsInfinity(val))
                             {
                                 sfSigLastBlocks.nSpikes += 1;
@@ -180,7 +180,7 @@ namespace RowConfigurator
                             avgSig += val;
                             cntSig += 1;
 
-                            var val_ = bkgValues1[cnt + b];
+                            var val_ = bkgLastValues[cnt + b];
                             if (double.IsInfinity(val_))
                             {
                                 sfBkgLastBlocks.nSpikes += 1;
@@ -193,7 +193,7 @@ namespace RowConfigurator
                         avgSig /= cntSig;
                         stdSig = 0;
                         for (int b = 0; b < cntSig; b++)
-                            stdSig += Math.Pow(sigValues1[sfSigLastBlocks.nCount + b] - avgSig, 2);
+                            stdSig += Math.Pow(sigLastValues[sfSigLastBlocks.nCount + b] - avgSig, 2);
                         sfSigLastBlocks.dStd += stdSig;
                         sfSigLastBlocks.nCount += cntSig;
 
@@ -201,7 +201,7 @@ namespace RowConfigurator
                         avgBkg /= cntBkg;
                         stdBkg = 0;
                         for (int b = 0; b < cntBkg; b++)
-                            stdBkg += Math.Pow(bkgValues1[sfBkgLastBlocks.nCount + b] - avgBkg, 2);
+                            stdBkg += Math.Pow(bkgLastValues[sfBkgLastBlocks.nCount + b] - avgBkg, 2);
                         sfBkgLastBlocks.dStd += stdBkg;
                         sfBkgLastBlocks.nCount += cntBkg;
 
@@ -212,9 +212,9 @@ namespace RowConfigurator
                     sfSigLastBlocks.dStd = Math.Sqrt(sfSigLastBlocks.dStd);
                     sfSigLastBlocks.dAverage /= sfSigLastBlocks.nCount;
 
-                    cv = Math.Abs(sfSigLastBlocks.dAverage);
-                    if (cv > 1)
-                        sfSigLastBlocks.dCv = 100 * sfSigLastBlocks.dStd / cv;
+                    absAverage = Math.Abs(sfSigLastBlocks.dAverage);
+                    if (absAverage > 1)
+                        sfSigLastBlocks.dCv = 100 * sfSigLastBlocks.dStd / absAverage;
                     else
                         sfSigLastBlocks.dCv = -9999;
 
@@ -222,9 +222,9 @@ namespace RowConfigurator
                     sfBkgLastBlocks.dStd = Math.Sqrt(sfBkgLastBlocks.dStd);
                     sfBkgLastBlocks.dAverage /= sfBkgLastBlocks.nCount;
 
-                    cv = Math.Abs(sfBkgLastBlocks.dAverage);
-                    if (cv > 1)
-                        sfBkgLastBlocks.dCv = 100 * sfBkgLastBlocks.dStd / cv;
+                    absAverage = Math.Abs(sfBkgLastBlocks.dAverage);
+                    if (absAverage > 1)
+                        sfBkgLastBlocks.dCv = 100 * sfBkgLastBlocks.dStd / absAverage;
                     else
                         sfBkgLastBlocks.dCv = -9999;
 
@@ -304,9 +304,9 @@ namespace RowConfigurator
                         sfSigGraphicData.dStd = Math.Sqrt(sfSigGraphicData.dStd);
                         sfSigGraphicData.dAverage /= sfSigGraphicData.nCount;
 
-                        cv = Math.Abs(sfSigGraphicData.dAverage);
-                        if (cv > 1)
-                            sfSigGraphicData.dCv = 100 * sfSigGraphicData.dStd / cv;
+                        absAverage = Math.Abs(sfSigGraphicData.dAverage);
+                        if (absAverage > 1)
+                            sfSigGraphicData.dCv = 100 * sfSigGraphicData.dStd / absAverage;
                         else
                             sfSigGraphicData.dCv = -9999;
 
@@ -314,9 +314,9 @@ namespace RowConfigurator
                         sfBkgGraphicData.dStd = Math.Sqrt(sfBkgGraphicData.dStd);
                         sfBkgGraphicData.dAverage /= sfBkgGraphicData.nCount;
 
-                        cv = Math.Abs(sfBkgGraphicData.dAverage);
-                        if (cv > 1)
-                            sfBkgGraphicData.dCv = 100 * sfBkgGraphicData.dStd / cv;
+                        absAverage = Math.Abs(sfBkgGraphicData.dAverage);
+                        if (absAverage > 1)
+                            sfBkgGraphicData.dCv = 100 * sfBkgGraphicData.dStd / absAverage;
                         else
                             sfBkgGraphicData.dCv = -9999;
                     }
@@ -908,7 +908,7 @@ namespace RowConfigurator
                 writer.WriteRow(row);
             }
 
-            public unsafe void WrireLog(byte[] response, State_t curr_state, 
+            public unsafe void WriteLog(byte[] response, State_t curr_state, 
                 RowHelper.devStatus curr_status,
                 Params_t pr, 
                 ContrType at, Type linkType, string logNote)
@@ -933,7 +933,7 @@ namespace RowConfigurator
                 }
                 else
                 {
-                    float range = 0, rangeBkg = 0, sigMin = 0, bkgMin = 0, sigMax = 0, bkgMax = 0;
+                    float sigAvg = 0, bkgAvg = 0, sigMin = 0, bkgMin = 0, sigMax = 0, bkgMax = 0;
                     int cnt = 0;
                     bool first = true;
 
@@ -954,8 +954,8 @@ namespace RowConfigurator
                         var val = msg.Sig;
                         var val_ = msg.Bkg;
 
-                        range += val;
-                        rangeBkg += val_;
+                        sigAvg += val;
+                        bkgAvg += val_;
 
                         if (sigMin > val)
                             sigMin = val;
@@ -972,8 +972,8 @@ namespace RowConfigurator
 
                     if (cnt > 0)
                     {
-                        range /= cnt;
-                        rangeBkg /= cnt;
+                        sigAvg /= cnt;
+                        bkgAvg /= cnt;
 
                         try
                         {
@@ -1024,8 +1024,8 @@ namespace RowConfigurator
                             }
                             else
                             {
-                                double sig = Math.Round(range, 2);
-                                double bkg = Math.Round(rangeBkg, 2);
+                                double sig = Math.Round(sigAvg, 2);
+                                double bkg = Math.Round(bkgAvg, 2);
 
                                 writer.WriteLine(string.Format("{0}\t{1}\t" +
                                     "{2,-12:F0}\t{3,-12:F0}\t{4,-12:F0}\t" +

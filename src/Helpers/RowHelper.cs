@@ -112,7 +112,7 @@ namespace RowConfigurator.Helpers
             return new string(chars, 0, i);
         }
 
-        public static unsafe void StrignToByte(string str, int maxLen, byte* bTarget)
+        public static unsafe void StringToByte(string str, int maxLen, byte* bTarget)
         {
             char[] chars = str.Replace(" ", "").ToCharArray();
             for (int i = 0; i < chars.Length && i < maxLen; i++)

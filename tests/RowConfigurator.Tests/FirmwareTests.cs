@@ -114,12 +114,12 @@ namespace RowConfigurator.Tests
             {
                 Ui.Run(() =>
                 {
-                    Ui.Call(wnd, "analogInfoToolStripMenuItem_Click", null, EventArgs.Empty);
+                    Ui.Call(wnd, "controllersFullStateToolStripMenuItem_Click", null, EventArgs.Empty);
                     Ui.Call(wnd, "btnReadFullState_Click_1", null, EventArgs.Empty);
                     var nodes = Ui.Get<TreeView>(wnd, "treeControllersFullState").Nodes;
                     Assert.Equal(new[] { "State_t", "MeasureAnlVars_t", "RingMeasBuff_t" }, nodes.Cast<TreeNode>().Select(n => n.Text));
                     Assert.Equal(40, nodes[2].Nodes.Cast<TreeNode>().First(n => n.Text == "data").Nodes.Count);
-                    Ui.Call(wnd, "btnCloseAnalog_Click_1", null, EventArgs.Empty);
+                    Ui.Call(wnd, "btnStopReadingFullState_Click", null, EventArgs.Empty);
                     Assert.False(Ui.Get<Panel>(wnd, "pnlControllersInfo").Visible);
                 });
             }
