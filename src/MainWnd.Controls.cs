@@ -253,9 +253,9 @@ namespace RowConfigurator
 
             if (!rbRAM.Checked)
             {
-                if (rbFLASH.Checked) paramsT.byFlags |= 0x10;
-                if (rbEEPROM.Checked) paramsT.byFlags |= 0x20;
-                if (rbFRAM.Checked) paramsT.byFlags |= 0x40;
+                if (rbFLASH.Checked) paramsT.byFlags |= (byte)ParamStorageType.FLASH;
+                if (rbEEPROM.Checked) paramsT.byFlags |= (byte)ParamStorageType.EEPROM;
+                if (rbFRAM.Checked) paramsT.byFlags |= (byte)ParamStorageType.FRAM;
             }
             paramsT.byVersion = 1;
 
@@ -267,30 +267,30 @@ namespace RowConfigurator
 
             StringToDevNum(devnameCtrl.Text);
 
-            if (chkTurnResr.Checked) paramsT.commparams.usFlags |= 0x0002;
+            if (chkTurnResr.Checked) paramsT.commparams.usFlags |= RowConst.CPF__TERMINAL_DEVICE;
 
             paramsT.measparams.byUsedSize = 28;
             paramsT.measparams.byVersion = 1;
             paramsT.measparams.usFlags = 0x0000;
-            if (ledCtrl.Checked) paramsT.measparams.usFlags |= 0x0800;
-            if (bkgCtrl.Checked) paramsT.measparams.usFlags |= 0x1000;
-            if (refcalibCtrl.Checked) paramsT.measparams.usFlags |= 0x0001;
-            if (distcalibCtrl.Checked) paramsT.measparams.usFlags |= 0x0002;
-            if (chkADCPower.Checked) paramsT.measparams.usFlags |= 0x2000;
-            if (chkDelAbSpikes.Checked) paramsT.measparams.usFlags |= 0x0200;
-            if (chkDelSpikeOfSignal.Checked) paramsT.measparams.usFlags |= 0x0400;
-            if (chkADCTest.Checked) paramsT.measparams.usFlags |= 0x4000;
+            if (ledCtrl.Checked) paramsT.measparams.usFlags |= RowConst.MPF__LED_DISABLE;
+            if (bkgCtrl.Checked) paramsT.measparams.usFlags |= RowConst.MPF__BKG_NOT_SUB;
+            if (refcalibCtrl.Checked) paramsT.measparams.usFlags |= RowConst.MPF__REF_CALIB_OFF;
+            if (distcalibCtrl.Checked) paramsT.measparams.usFlags |= RowConst.MPF__DISTANCE_CALIB_OFF;
+            if (chkADCPower.Checked) paramsT.measparams.usFlags |= RowConst.MPF__ADC_SPEED_LOW;
+            if (chkDelAbSpikes.Checked) paramsT.measparams.usFlags |= RowConst.MPF__BATCH__REMOVE_SPIKE;
+            if (chkDelSpikeOfSignal.Checked) paramsT.measparams.usFlags |= RowConst.MPF__SIGNAL__REMOVE_SPIKE;
+            if (chkADCTest.Checked) paramsT.measparams.usFlags |= RowConst.MPF__ADC_TEST;
 
             paramsT.measparams.usAccumulation = (UInt16)accumCtrl.Value;
             paramsT.measparams.usPause = (UInt16)pauseCtrl.Value;
             paramsT.measparams.usIntegrationTime = (UInt16)integrationCtrl.Value;
             paramsT.measparams.fSignalOffset = (float)sbshiftCtrl.Value;
             paramsT.measparams.sRowDistanceInMm = (Int16)(ctrlRowDistanceInCm.Value / (decimal)0.1);
-            paramsT.measparams.fSigNormFactor = (float)calibrACtrl.Value * (float)(1);
+            paramsT.measparams.fSigNormFactor = (float)calibrACtrl.Value * RowConst.COEF_SIGNORMFACTOR;
             paramsT.measparams.fBkgOffset = (float)dacShiftCtrl.Value;
-            if ((ctrlRfDistanceInCm.Value != 0) && (ctrlRfDistanceInCm.Value < 30.5M))
+            if ((ctrlRfDistanceInCm.Value != 0) && (ctrlRfDistanceInCm.Value < RowConst.RF_DISTANCE_IN_CM__MIN))
             {
-                ctrlRfDistanceInCm.Value = 30.5M;
+                ctrlRfDistanceInCm.Value = RowConst.RF_DISTANCE_IN_CM__MIN;
             }
             paramsT.measparams.sRangeFinderDistanceInMm = (Int16)(ctrlRfDistanceInCm.Value / (decimal)0.1);          
             paramsT.measparams.byAdcRange = (byte)ctrlAdcRange.Value;
@@ -299,15 +299,15 @@ namespace RowConfigurator
             paramsT.anlparams.byUsedSize = 25;
             paramsT.anlparams.byVersion = 1;
             paramsT.anlparams.usFlags = 0x0000;
-            if (alarmCtrl.Checked) paramsT.anlparams.usFlags |= 0x0001;
-            if (emulCtrl.Checked) paramsT.anlparams.usFlags |= 0x4000;
-            if (chkAlrmRelay.Checked) paramsT.anlparams.usFlags |= 0x0002;
-            if (chkUseAnalog.Checked) paramsT.anlparams.usFlags |= 0x0004;
-            if (chkAnalAsDigit.Checked) paramsT.anlparams.usFlags |= 0x0008;
-            if (chk0_20Range.Checked) paramsT.anlparams.usFlags |= 0x0040;
-            if (chkReverse.Checked) paramsT.anlparams.usFlags |= 0x0010;
-            if (chkOnAnalogPower.Checked) paramsT.anlparams.usFlags |= 0x0020;
-            if (chkSigBkg.Checked) paramsT.anlparams.usFlags |= 0x1000;
+            if (alarmCtrl.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ALARM_DISABLE;
+            if (emulCtrl.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ALARM_EMUL;
+            if (chkAlrmRelay.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ALARM_RELAY_AS_OPEN;
+            if (chkUseAnalog.Checked) paramsT.anlparams.usFlags |= RowConst.APF__USE_ANALOG_OUTPUT;
+            if (chkAnalAsDigit.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ANALOG_OUT_AS_DIGIT;
+            if (chk0_20Range.Checked) paramsT.anlparams.usFlags |= RowConst.APF__USE_0mA_FOR_LOW_LIMIT;
+            if (chkReverse.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ANALOG_OUT_REVERCE;
+            if (chkOnAnalogPower.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ANALOG_OUT_INTERN_POWER;
+            if (chkSigBkg.Checked) paramsT.anlparams.usFlags |= RowConst.APF__SEND_SIGNAL_BKG;
 
             paramsT.anlparams.fMaxSigThr = (float)(thrHiCtrl.Value / (decimal)THR_MULT);
             paramsT.anlparams.fMinSigThr = (float)(thrLoCtrl.Value / (decimal)THR_MULT);
@@ -350,21 +350,21 @@ namespace RowConfigurator
                 }
 
                 rbRAM.Checked = ((paramsT.byFlags & 0xF0) == 0);
-                rbFLASH.Checked = ((paramsT.byFlags & 0x10) != 0);
-                rbEEPROM.Checked = ((paramsT.byFlags & 0x20) != 0);
-                rbFRAM.Checked = ((paramsT.byFlags & 0x40) != 0);
+                rbFLASH.Checked = ((paramsT.byFlags & (byte)ParamStorageType.FLASH) != 0);
+                rbEEPROM.Checked = ((paramsT.byFlags & (byte)ParamStorageType.EEPROM) != 0);
+                rbFRAM.Checked = ((paramsT.byFlags & (byte)ParamStorageType.FRAM) != 0);
 
-                chkTurnResr.Checked = ((paramsT.commparams.usFlags & 0x0002) != 0);
+                chkTurnResr.Checked = ((paramsT.commparams.usFlags & RowConst.CPF__TERMINAL_DEVICE) != 0);
 
-                ledCtrl.Checked = ((paramsT.measparams.usFlags & 0x0800) != 0);
-                bkgCtrl.Checked = ((paramsT.measparams.usFlags & 0x1000) != 0);
+                ledCtrl.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__LED_DISABLE) != 0);
+                bkgCtrl.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__BKG_NOT_SUB) != 0);
                 
-                refcalibCtrl.Checked = ((paramsT.measparams.usFlags & 0x0001) != 0);
-                distcalibCtrl.Checked = ((paramsT.measparams.usFlags & 0x0002) != 0);
-                chkADCPower.Checked = ((paramsT.measparams.usFlags & 0x2000) != 0);
-                chkDelAbSpikes.Checked = ((paramsT.measparams.usFlags & 0x0200) != 0);
-                chkDelSpikeOfSignal.Checked = ((paramsT.measparams.usFlags & 0x0400) != 0);
-                chkADCTest.Checked = ((paramsT.measparams.usFlags & 0x4000) != 0);
+                refcalibCtrl.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__REF_CALIB_OFF) != 0);
+                distcalibCtrl.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__DISTANCE_CALIB_OFF) != 0);
+                chkADCPower.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__ADC_SPEED_LOW) != 0);
+                chkDelAbSpikes.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__BATCH__REMOVE_SPIKE) != 0);
+                chkDelSpikeOfSignal.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__SIGNAL__REMOVE_SPIKE) != 0);
+                chkADCTest.Checked = ((paramsT.measparams.usFlags & RowConst.MPF__ADC_TEST) != 0);
 
                 accumCtrl.Value = RowHelper.CheckMinMax(accumCtrl, (decimal)paramsT.measparams.usAccumulation);
                 pauseCtrl.Value = RowHelper.CheckMinMax(pauseCtrl, (decimal)paramsT.measparams.usPause);
@@ -372,7 +372,7 @@ namespace RowConfigurator
                 sbshiftCtrl.Value = RowHelper.CheckMinMax(sbshiftCtrl, paramsT.measparams.fSignalOffset);
                 ctrlRowDistanceInCm.Value = RowHelper.CheckMinMax(ctrlRowDistanceInCm, paramsT.measparams.sRowDistanceInMm * (decimal)0.1);
                 
-                calibrACtrl.Value = RowHelper.CheckMinMax(calibrACtrl, paramsT.measparams.fSigNormFactor / (float)(1));
+                calibrACtrl.Value = RowHelper.CheckMinMax(calibrACtrl, paramsT.measparams.fSigNormFactor / RowConst.COEF_SIGNORMFACTOR);
                 dacShiftCtrl.Value = RowHelper.CheckMinMax(dacShiftCtrl, paramsT.measparams.fBkgOffset);
                 if (paramsT.measparams.sRangeFinderDistanceInMm != 0 && paramsT.measparams.sRangeFinderDistanceInMm < 305)
                 {
@@ -382,15 +382,15 @@ namespace RowConfigurator
                 ctrlAdcRange.Value = RowHelper.CheckMinMax(ctrlAdcRange, (decimal)paramsT.measparams.byAdcRange);
                 ctrlBkgToSig.Value = RowHelper.CheckMinMax(ctrlBkgToSig, paramsT.measparams.fBkg2SigDivider);
 
-                alarmCtrl.Checked = ((paramsT.anlparams.usFlags & 0x0001) != 0);
-                emulCtrl.Checked = ((paramsT.anlparams.usFlags & 0x4000) != 0);
-                chkAlrmRelay.Checked = ((paramsT.anlparams.usFlags & 0x0002) != 0);
-                chkUseAnalog.Checked = ((paramsT.anlparams.usFlags & 0x0004) != 0);
-                chkAnalAsDigit.Checked = ((paramsT.anlparams.usFlags & 0x0008) != 0);
-                chk0_20Range.Checked = ((paramsT.anlparams.usFlags & 0x0040) != 0);
-                chkReverse.Checked = ((paramsT.anlparams.usFlags & 0x0010) != 0);
-                chkOnAnalogPower.Checked = ((paramsT.anlparams.usFlags & 0x0020) != 0);
-                chkSigBkg.Checked = ((paramsT.anlparams.usFlags & 0x1000) != 0);
+                alarmCtrl.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ALARM_DISABLE) != 0);
+                emulCtrl.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ALARM_EMUL) != 0);
+                chkAlrmRelay.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ALARM_RELAY_AS_OPEN) != 0);
+                chkUseAnalog.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__USE_ANALOG_OUTPUT) != 0);
+                chkAnalAsDigit.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ANALOG_OUT_AS_DIGIT) != 0);
+                chk0_20Range.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__USE_0mA_FOR_LOW_LIMIT) != 0);
+                chkReverse.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ANALOG_OUT_REVERCE) != 0);
+                chkOnAnalogPower.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__ANALOG_OUT_INTERN_POWER) != 0);
+                chkSigBkg.Checked = ((paramsT.anlparams.usFlags & RowConst.APF__SEND_SIGNAL_BKG) != 0);
 
                 thrHiCtrl.Value = RowHelper.CheckMinMax(thrHiCtrl, paramsT.anlparams.fMaxSigThr * THR_MULT);
                 thrLoCtrl.Value = RowHelper.CheckMinMax(thrLoCtrl, paramsT.anlparams.fMinSigThr * THR_MULT);

@@ -119,7 +119,7 @@ namespace RowConfigurator
         {
             this.Invoke((MethodInvoker)delegate()
             {
-                if ((st.statusB & (1 << 0)) != 0)
+                if ((st.statusB & RowConst.STBF__ALARM) != 0)
                 {
                     UpdateConnectStatus(true, RowHelper.devStatus.ALARM);
                     deviceLog.LogWarning(String.Format("<li><dt> ALARM detected"));
@@ -148,17 +148,17 @@ namespace RowConfigurator
 
                 if (UserMode > userMode.DISTR)
                 {
-                    if ((st.statusA & (1 << 4)) != 0)
+                    if ((st.statusA & RowConst.STAF__WDTOVF) != 0)
                     {
                         devStatusString += "Watchdog overflow reset, critical error flag\n";
                         deviceLog.LogError(String.Format("<li><dt> Watchdog overflow reset, critical error flag"));
                     }
-                    if ((st.statusA & (1 << 5)) != 0)
+                    if ((st.statusA & RowConst.STAF__SWRST) != 0)
                     {
                         devStatusString += "Software reset flag\n";
                         deviceLog.LogOkInfo(String.Format("<li><dt> Software reset flag"));
                     }
-                    if ((st.statusA & (1 << 6)) != 0)
+                    if ((st.statusA & RowConst.STAF__IMAGE_READY) != 0)
                     {
                         devStatusString += "Flash image is ok\n";
                         deviceLog.LogOkInfo(String.Format("<li><dt> Flash image is ok"));
@@ -168,47 +168,47 @@ namespace RowConfigurator
                         devStatusString += "Warning!!! Flash image is not correct, please check\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning!!! Flash image is not correct, please check"));
                     }
-                    if ((st.statusB & (1 << 0)) != 0)
+                    if ((st.statusB & RowConst.STBF__ALARM) != 0)
                     {
                         devStatusString += "ALARM!!! Pollution detected\n";
                         deviceLog.LogWarning(String.Format("<li><dt> ALARM!!! Pollution detected"));
                     }
-                    if ((st.errorsA & (1 << 3)) != 0)
+                    if ((st.errorsA & RowConst.ERRAF__PARAMS_HEADER_ERROR) != 0)
                     {
                         devStatusString += "Warning! Params header error\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Params header error"));
                     }
-                    if ((st.errorsA & (1 << 0)) != 0)
+                    if ((st.errorsA & RowConst.ERRAF__CRC_ERROR) != 0)
                     {
                         devStatusString += "Warning! Params CRC error\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Configuration CRC error"));
                     }
-                    if ((st.errorsA & (1 << 1)) != 0)
+                    if ((st.errorsA & RowConst.ERRAF__VER_ERROR) != 0)
                     {
                         devStatusString += "Warning! Params version error\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Configuration version error"));
                     }
-                    if ((st.errorsA & (1 << 2)) != 0)
+                    if ((st.errorsA & RowConst.ERRAF__TWI_ERROR) != 0)
                     {
                         devStatusString += "Warning! TWI interface error\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! TWI interface error"));
                     }
-                    if ((st.errorsB & (1 << 0)) != 0)
+                    if ((st.errorsB & RowConst.ERRBF__SIG_OVERFLOW) != 0)
                     {
                         devStatusString += "Warning! Too high (signal+background)\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Too high (signal+background)"));
                     }
-                    if ((st.errorsB & (1 << 1)) != 0)
+                    if ((st.errorsB & RowConst.ERRBF__SIG_UNDERFLOW) != 0)
                     {
                         devStatusString += "Warning! Too low (signal+background)\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Too low (signal+background)"));
                     }
-                    if ((st.errorsB & (1 << 2)) != 0)
+                    if ((st.errorsB & RowConst.ERRBF__BKG_OVERFLOW) != 0)
                     {
                         devStatusString += "Warning! Too high background\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Too high background"));
                     }
-                    if ((st.errorsB & (1 << 3)) != 0)
+                    if ((st.errorsB & RowConst.ERRBF__BKG_UNDERFLOW) != 0)
                     {
                         devStatusString += "Warning! Too low background\n";
                         deviceLog.LogWarning(String.Format("<li><dt> Warning! Too low background"));
