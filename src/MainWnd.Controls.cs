@@ -285,14 +285,14 @@ namespace RowConfigurator
             paramsT.measparams.usPause = (UInt16)pauseCtrl.Value;
             paramsT.measparams.usIntegrationTime = (UInt16)integrationCtrl.Value;
             paramsT.measparams.fSignalOffset = (float)sbshiftCtrl.Value;
-            paramsT.measparams.sRowDistanceInMm = (Int16)(ctrlRowDistanceInCm.Value / (decimal)0.1);
+            paramsT.measparams.sRowDistanceInMm = (Int16)(ctrlRowDistanceInCm.Value / 0.1M);
             paramsT.measparams.fSigNormFactor = (float)calibrACtrl.Value * RowConst.COEF_SIGNORMFACTOR;
             paramsT.measparams.fBkgOffset = (float)dacShiftCtrl.Value;
             if ((ctrlRfDistanceInCm.Value != 0) && (ctrlRfDistanceInCm.Value < RowConst.RF_DISTANCE_IN_CM__MIN))
             {
                 ctrlRfDistanceInCm.Value = RowConst.RF_DISTANCE_IN_CM__MIN;
             }
-            paramsT.measparams.sRangeFinderDistanceInMm = (Int16)(ctrlRfDistanceInCm.Value / (decimal)0.1);          
+            paramsT.measparams.sRangeFinderDistanceInMm = (Int16)(ctrlRfDistanceInCm.Value / 0.1M);          
             paramsT.measparams.byAdcRange = (byte)ctrlAdcRange.Value;
             paramsT.measparams.fBkg2SigDivider = (float)ctrlBkgToSig.Value;
 
@@ -309,8 +309,8 @@ namespace RowConfigurator
             if (chkOnAnalogPower.Checked) paramsT.anlparams.usFlags |= RowConst.APF__ANALOG_OUT_INTERN_POWER;
             if (chkSigBkg.Checked) paramsT.anlparams.usFlags |= RowConst.APF__SEND_SIGNAL_BKG;
 
-            paramsT.anlparams.fMaxSigThr = (float)(thrHiCtrl.Value / (decimal)THR_MULT);
-            paramsT.anlparams.fMinSigThr = (float)(thrLoCtrl.Value / (decimal)THR_MULT);
+            paramsT.anlparams.fMaxSigThr = (float)(thrHiCtrl.Value / THR_MULT);
+            paramsT.anlparams.fMinSigThr = (float)(thrLoCtrl.Value / THR_MULT);
             paramsT.anlparams.fMaxBkgCnange = (float)(thrBkgCtrl.Value);
             paramsT.anlparams.fSignalBkgTau = (float)tauCtrl.Value;
             paramsT.anlparams.fAnalogRangeHi = (float)ctrlAngRangeHi.Value;
@@ -324,9 +324,9 @@ namespace RowConfigurator
             double lat = 0;
             double lon = 0;
             double.TryParse(txtLat.Text, out lat);
-            paramsT.geoparams.lat = (Double)(lat);
+            paramsT.geoparams.lat = lat;
             double.TryParse(txtLong.Text, out lon);
-            paramsT.geoparams.lon = (Double)(lon);
+            paramsT.geoparams.lon = lon;
             
             // Add CRC
             CrcData cd;
@@ -370,7 +370,7 @@ namespace RowConfigurator
                 pauseCtrl.Value = RowHelper.CheckMinMax(pauseCtrl, (decimal)paramsT.measparams.usPause);
                 integrationCtrl.Value = RowHelper.CheckMinMax(integrationCtrl, (decimal)paramsT.measparams.usIntegrationTime);
                 sbshiftCtrl.Value = RowHelper.CheckMinMax(sbshiftCtrl, paramsT.measparams.fSignalOffset);
-                ctrlRowDistanceInCm.Value = RowHelper.CheckMinMax(ctrlRowDistanceInCm, paramsT.measparams.sRowDistanceInMm * (decimal)0.1);
+                ctrlRowDistanceInCm.Value = RowHelper.CheckMinMax(ctrlRowDistanceInCm, paramsT.measparams.sRowDistanceInMm * 0.1M);
                 
                 calibrACtrl.Value = RowHelper.CheckMinMax(calibrACtrl, paramsT.measparams.fSigNormFactor / RowConst.COEF_SIGNORMFACTOR);
                 dacShiftCtrl.Value = RowHelper.CheckMinMax(dacShiftCtrl, paramsT.measparams.fBkgOffset);
@@ -378,7 +378,7 @@ namespace RowConfigurator
                 {
                     paramsT.measparams.sRangeFinderDistanceInMm = 305;
                 }
-                ctrlRfDistanceInCm.Value = RowHelper.CheckMinMax(ctrlRfDistanceInCm, paramsT.measparams.sRangeFinderDistanceInMm * (decimal)0.1);
+                ctrlRfDistanceInCm.Value = RowHelper.CheckMinMax(ctrlRfDistanceInCm, paramsT.measparams.sRangeFinderDistanceInMm * 0.1M);
                 ctrlAdcRange.Value = RowHelper.CheckMinMax(ctrlAdcRange, (decimal)paramsT.measparams.byAdcRange);
                 ctrlBkgToSig.Value = RowHelper.CheckMinMax(ctrlBkgToSig, paramsT.measparams.fBkg2SigDivider);
 

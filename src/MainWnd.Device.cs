@@ -234,9 +234,9 @@ namespace RowConfigurator
                     deviceLog.LogOkInfo(String.Format("<li><dt> Sealevel: {0:0.0} (cm) \n", st.sSeaLevelInMm * 0.1));
                     deviceLog.LogOkInfo(String.Format("<li><dt> Pressure: {0} (kPa), {1:f} (Atm)", st.sPressure * 0.1
                         , Math.Round(st.sPressure * 0.1 * 0.009869233, 2)));
-                    double UVol = 8.0 * (1.0 + (double)st.sSupplyVoltage / 511.0);
+                    double UVol = 8.0 * (1.0 + st.sSupplyVoltage / 511.0);
                     deviceLog.LogOkInfo(String.Format("<li><dt> SupplyVoltage: {0} (V) \n", UVol));
-                    double tCpu = (1000.0 * (1.0 + (double)st.sAuxTemperature / 511.0) - 800.0) / 2.36;
+                    double tCpu = (1000.0 * (1.0 + st.sAuxTemperature / 511.0) - 800.0) / 2.36;
                     deviceLog.LogOkInfo(String.Format("<li><dt> CPU temperature: {0} (deg)", tCpu));
                     deviceLog.LogOkInfo(String.Format("<li><dt> Fluosignal Bkg: {0:f} \n", st.fSignalBkg));
                 }

@@ -302,7 +302,7 @@ namespace RowConfigurator
 
             commLinkType.SelectedIndex = Properties.Settings.Default.lastConnType;
             cmbBaudRate.Text = Properties.Settings.Default.baudrate.ToString();
-            commAddr.Value = (decimal)Properties.Settings.Default.lastaddr;
+            commAddr.Value = Properties.Settings.Default.lastaddr;
 
             if (Properties.Settings.Default.lastConnType == 3)
             {

@@ -941,8 +941,7 @@ namespace RowConfigurator
                     List<byte[]> responseList = response.Chunkify(8).ToList();
                     foreach (byte[] batch in responseList)
                     {
-                        byte[] batch_ = batch;                        
-                        RowData msg = batch_.ByteArrayToStructure<RowData>();
+                        RowData msg = batch.ByteArrayToStructure<RowData>();
 
                         if (first)
                         {
@@ -985,9 +984,9 @@ namespace RowConfigurator
                             decimal tHi = Math.Round((decimal)pr.anlparams.fMaxSigThr, 2);
                             decimal tBkg = Math.Round((decimal)pr.anlparams.fMaxBkgCnange, 2);
                             byte tOut = pr.anlparams.byAlarmDelayTime;
-                            double seaLevelInCm = (float)curr_state.sSeaLevelInMm * 0.1;
-                            double fTemperature = (float)curr_state.sTemperature * 0.1;                            
-                            double fPressure = (float)curr_state.sPressure * 0.1;
+                            double seaLevelInCm = curr_state.sSeaLevelInMm * 0.1;
+                            double fTemperature = curr_state.sTemperature * 0.1;                            
+                            double fPressure = curr_state.sPressure * 0.1;
 
                             double minSig = Math.Round(sigMin, 2);
                             double minBkg = Math.Round(bkgMin, 2);
@@ -1003,8 +1002,7 @@ namespace RowConfigurator
                             {
                                 foreach (byte[] batch in responseList)
                                 {
-                                    byte[] batch_ = batch;
-                                    RowData msg = batch_.ByteArrayToStructure<RowData>();
+                                    RowData msg = batch.ByteArrayToStructure<RowData>();
                                     double ProcessedSig = Math.Round(msg.Sig, 2);
                                     double ProcessedBkg = Math.Round(msg.Bkg, 2);
                                     writer.WriteLine(string.Format("{0}\t{1}\t" +

@@ -28,7 +28,6 @@ namespace RowConfigurator.Communication
 
         public override bool Connect()
         {
-            bool OpenResult = true;
             if (!PortLock.WaitOne(1000))
             {
                 Debug.WriteLine("Connection failed");
@@ -48,7 +47,7 @@ namespace RowConfigurator.Communication
                 PortLock.Release();
                 return false;
             }
-            return OpenResult;
+            return true;
         }
 
         public override void Disconnect()

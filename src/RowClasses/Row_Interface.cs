@@ -17,7 +17,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 56,
+                              cmdId = 56,
                               blSize = 0
                           };
 
@@ -33,7 +33,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 57,
+                              cmdId = 57,
                               blSize = 0
                           };
             var crc = new CrcData();
@@ -48,7 +48,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 7,
+                              cmdId = 7,
                               blSize = 0
                           };
             var crc = new CrcData();
@@ -63,7 +63,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 1,
+                              cmdId = 1,
                               blSize = 0
                           };
             var crc = new CrcData();
@@ -93,7 +93,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 21,
+                              cmdId = 21,
                               blSize = (ushort) (Marshal.SizeOf(prms))
                           };
 
@@ -111,7 +111,7 @@ namespace RowConfigurator.RowClasses
                           {
                               byAddrTo = to,
                               byAddrFrom = 0,
-                              cmdId = (byte) 23,
+                              cmdId = 23,
                               blSize = 0
                           };
             var crc = new CrcData();
@@ -127,14 +127,13 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)6
+                cmdId = 6
             };
 
             if (byMemType == 1)
             {
                 cli_hdr.blSize = 0;
-                var link_data = cli_hdr.StructureToByteArray();
-                var link_array = link_data;
+                var link_array = cli_hdr.StructureToByteArray();
                 crc.crc = Crc.CalculateCrc(link_array, Marshal.SizeOf(cli_hdr) + cli_hdr.blSize);
                 return link_array.Concat(crc.StructureToByteArray()).ToArray();
             }
@@ -155,7 +154,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)8
+                cmdId = 8
             };
             var imgHdr = new FlashImage_t();
             imgHdr.totalSize = (ushort)data.Count;
@@ -200,7 +199,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)9,
+                cmdId = 9,
                 blSize = 0
             };
             var crc = new CrcData();
@@ -215,7 +214,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)10,
+                cmdId = 10,
                 blSize = 0
             };
             var crc = new CrcData();
@@ -230,7 +229,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)2,
+                cmdId = 2,
                 blSize = 0
             };
             var crc = new CrcData();
@@ -245,7 +244,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)11,
+                cmdId = 11,
                 blSize = 0
             };
             var crc = new CrcData();
@@ -260,7 +259,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)12,
+                cmdId = 12,
                 blSize = 0
             };
             var crc = new CrcData();
@@ -275,7 +274,7 @@ namespace RowConfigurator.RowClasses
             {
                 byAddrTo = to,
                 byAddrFrom = 0,
-                cmdId = (byte)0x3E,
+                cmdId = 0x3E,
                 blSize = 1
             };
             var crc = new CrcData();
@@ -306,8 +305,7 @@ namespace RowConfigurator.RowClasses
                              crcMsb = 0x0c,
                              crcLsb = 0x54
                          };
-            var link_array = header.StructureToByteArray();
-            return link_array;
+            return header.StructureToByteArray();
         }
     }
 }

@@ -190,7 +190,7 @@ namespace DRAVORIO.Common.Helpers
 		// в русских текстах), то почти вдвое эффективнее использовать кодировку UTF-8.
 		public int	GuessCharacterCount()
 		{
-			int nbytes = ( int)( 1024 * 1024); // 1 MB
+			int nbytes = 1024 * 1024; // 1 MB
 			
 			if (( m_encoding == TEXTENCODING.ASCII) || ( m_encoding == TEXTENCODING.UTF_8))
 			{
