@@ -103,8 +103,8 @@ namespace RowConfigurator
                     sfBkgLastBlocks.dStd = 0;
                     sfBkgLastBlocks.dCv = 0;
 
-                    double[] sigLastValues = new double[40];
-                    double[] bkgLastValues = new double[40];
+                    double[] sigLastValues = new double[RowConst.BUF_SZ * RowConst.BLOCK_CNT];
+                    double[] bkgLastValues = new double[RowConst.BUF_SZ * RowConst.BLOCK_CNT];
 
                     int bl = 0;
 
@@ -167,8 +167,8 @@ namespace RowConfigurator
                         double stdBkg = 0;
 
                         blockLen = bl - cnt;
-                        if (blockLen >= 10)
-                            blockLen = 10;
+                        if (blockLen >= RowConst.BUF_SZ)
+                            blockLen = RowConst.BUF_SZ;
 
                         for (int b = 0; b < blockLen; b++)
                         {
@@ -256,8 +256,8 @@ namespace RowConfigurator
                             double stdBkg = 0;
 
                             blockLen = adcdata.Count - cnt;
-                            if (blockLen >= 10)
-                                blockLen = 10;
+                            if (blockLen >= RowConst.BUF_SZ)
+                                blockLen = RowConst.BUF_SZ;
 
                             for (int b = 0; b < blockLen; b++)
                             {

@@ -23,8 +23,8 @@ namespace RowConfigurator.Communication
 
             port = new SerialPort(hostname, (int)baudRate, Parity.None, 8, StopBits.One);
 
-            port.WriteTimeout = 1000;
-            port.ReadTimeout = 1000;
+            port.WriteTimeout = WriteTimeout;
+            port.ReadTimeout = ReadTimeout;
             port.ReadBufferSize = 8192;
             port.WriteBufferSize = 8192;
             PortLock = new Semaphore(1, 1);
@@ -97,7 +97,7 @@ namespace RowConfigurator.Communication
             {
                 if (rcvExtraTout > 0)
                 {
-                    port.ReadTimeout = 1000 + rcvExtraTout;
+                    port.ReadTimeout = ReadTimeout + rcvExtraTout;
                 }
                 while (cnt > 0)
                 {
@@ -138,7 +138,7 @@ namespace RowConfigurator.Communication
             {
                 if (sndExtraTout>0)
                 {
-                    port.WriteTimeout = 1000 + sndExtraTout;
+                    port.WriteTimeout = WriteTimeout + sndExtraTout;
                 }
                 PurgeRxBuffer();
                 port.Write(buf, 0, cnt);

@@ -38,8 +38,8 @@ namespace RowConfigurator.Communication
                 port = new TcpClient();
                 port.Connect(host, portnum);
                 sock = port.Client;
-                sock.ReceiveTimeout = 1000;
-                sock.SendTimeout = 1000;
+                sock.ReceiveTimeout = ReadTimeout;
+                sock.SendTimeout = WriteTimeout;
             }
             catch
             {
@@ -88,7 +88,7 @@ namespace RowConfigurator.Communication
             {
                 if (rcvExtraTout > 0)
                 {
-                    sock.ReceiveTimeout = 1000 + rcvExtraTout;
+                    sock.ReceiveTimeout = ReadTimeout + rcvExtraTout;
                 }
                 while (cnt > 0)
                 {
@@ -123,7 +123,7 @@ namespace RowConfigurator.Communication
             {
                 if (sndExtraTout > 0)
                 {
-                    sock.SendTimeout = 1000 + sndExtraTout;
+                    sock.SendTimeout = WriteTimeout + sndExtraTout;
                 }
                 SocketError sockerror;
                 cnt = sock.Send(buf, 0, cnt, SocketFlags.None, out sockerror);
