@@ -30,7 +30,7 @@ namespace RowConfigurator.Communication
             PortLock = new Semaphore(1, 1);
         }
 
-        public new static string[] GetPortNames()
+        public static string[] GetPortNames()
         {
             return RowHelper.GetComPortsList();
         }
